@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class AdsButtonControl : MonoBehaviour
+{
+    private void OnEnable()
+    {
+        switch (SingleMono<GameManager>.Instance.adsButtonHideMode)
+        {
+            case GameManager.AdsButtonControl.AlwaysShow:
+                break;
+            case GameManager.AdsButtonControl.HideWithAdsOn:
+                if (!SingleMono<GameManager>.Instance.AdsOn)
+                {
+                    gameObject.SetActive(false);
+                }
+                break;
+            case GameManager.AdsButtonControl.AlwaysHide:
+                gameObject.SetActive(false);
+                break;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+public class AdsRewardUI : MonoBehaviour
+{
+
+
+    public UnityEvent AdsThenEv;
+    public void AddMoney(int m)
+    {
+        SingleMono<GameManager>.Instance.saveData.MoneyAddWithEffect(m);
+        SingleMono<GameManager>.Instance.saveData.Save();
+    }
+
+    public void AdsThen()
+    {
+        if (SingleMono<GameManager>.Instance.runMode == GameManager.RunMode.Development)
+        {
+            AdsThenEv.Invoke();
+            return;
+        }
+
+        if (SingleMono<GameManager>.Instance.runMode == GameManager.RunMode.Release)
+        {
+            TJAds.Param p = new TJAds.Param();
+            p.cbi.Add(VELMENEX.DevKit.EventType.发放奖励, new Action(() => { AdsThenEv.Invoke(); }));
+            TJAds.ShowReward(p);
+        }
+
+
+    }
+
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class IndexManager : SingleMono<IndexManager>
+{
+    public GameRankView gameRankView;
+
+}

@@ -1,0 +1,35 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NextRankProcess : MonoBehaviour
+{
+	public Image headInfo;
+	public Text processValue;
+	UnityEngine.UI.Button b;
+	private void Awake()
+	{
+		b = GetComponent<UnityEngine.UI.Button>();
+	}
+	public void Fresh() {
+		var gameRankView = SingleMono<IndexManager>.Instance.gameRankView;
+		var rankState = SingleMono<GameManager>.Instance.saveData.RankRewardUsedState;
+		// The first unclaimed rank is the target. At least one must remain unclaimed, or index is
+		// -1.
+		var index = rankState.FindIndex(q=>q==false);
+		var needLevelCounts = gameRankView.needLevelCounts[index];
+		var v = SingleMono<GameManager>.Instance.saveData.levelState.Sum(q=>q==1?1:0);
+		// The display is clamped: 12 passed of 10 needed shows "10/10".
+		processValue.text = $"{(v> needLevelCounts? needLevelCounts :v)  }/{needLevelCounts}";
+
+		headInfo.sprite = gameRankView.rankSprites[index];
+		if (v>=needLevelCounts) {
+			b.interactable = true;
+		}
+		else {
+			b.interactable = false;
+		}
+
+
+	}
+}

@@ -1,0 +1,43 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+namespace People
+{
+    /// <summary>
+    /// 单目标逻辑处理
+    /// </summary>
+    public class PeopleCamera : PeopleBase
+    {
+        public Camera target;
+        public bool realTime;
+        public bool controlColor;
+        public float During = 1;
+        [ConditionHideBool("controlColor",false)]
+        public Gradient processColor = new Gradient();
+        public override void Enter()
+        {
+            base.Enter();
+            StartCoroutine(Process());
+        }
+
+        IEnumerator Process()
+        {
+            float t = 0;
+            Color sourceColor = target.backgroundColor;
+
+            while (t < During)
+            {
+                t += Time.deltaTime;
+                yield return null;
+                if (controlColor)
+                {
+                    target.backgroundColor = processColor.Evaluate(t / During);
+                }
+               
+
+            }
+            target.backgroundColor = sourceColor;
+            Exit();
+        }
+    }
+}

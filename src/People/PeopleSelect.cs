@@ -1,0 +1,9 @@
+using UnityEngine;
+namespace People
+{
+    public class PeopleSelect : PeopleBase
+    {
+
+
+    }
+}

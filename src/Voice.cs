@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Voice : MonoBehaviour
+{
+    Animator ani;
+    private void Awake()
+    {
+        ani = GetComponent<Animator>();
+    }
+
+    private void OnEnable()
+    {
+        ani.SetBool("voiceOn", SingleMono<GameManager>.Instance.saveData.VoiceOn);
+        SingleMono<GameManager>.Instance.saveData.VoiceChange += SaveData_VoiceChange;
+    }
+    private void OnDisable()
+    {
+        SingleMono<GameManager>.Instance.saveData.VoiceChange -= SaveData_VoiceChange;
+    }
+    private void SaveData_VoiceChange()
+    {
+        ani.SetBool("voiceOn", SingleMono<GameManager>.Instance.saveData.VoiceOn);
+    }
+
+    [ContextMenu("Off")]
+    public void Off()
+    {
+        SingleMono<GameManager>.Instance.saveData.VoiceOn = false;
+        SingleMono<GameManager>.Instance.saveData.Save();
+
+        TJGsa.Param _param_event = new TJGsa.Param
+        {
+            id = "main_Music",
+            dic = new Dictionary<string, string> { { "changleTo", "Off" } }
+        };
+        TJGsa.Event(_param_event);
+    }
+    [ContextMenu("On")]
+    public void On()
+    {
+        SingleMono<GameManager>.Instance.saveData.VoiceOn = true;
+        SingleMono<GameManager>.Instance.saveData.Save();
+        TJGsa.Param _param_event = new TJGsa.Param
+        {
+            id = "main_Music",
+            dic = new Dictionary<string, string> { { "changleTo", "On" } }
+        };
+        TJGsa.Event(_param_event);
+    }
+}
