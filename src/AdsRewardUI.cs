@@ -21,7 +21,7 @@ public class AdsRewardUI : MonoBehaviour
             return;
         }
 
-        if (SingleMono<GameManager>.Instance.runMode == GameManager.RunMode.Release)
+        if (SingleMono<GameManager>.Instance.runMode == GameManager.RunMode.SDKFunc)
         {
             TJAds.Param p = new TJAds.Param();
             p.cbi.Add(VELMENEX.DevKit.EventType.发放奖励, new Action(() => { AdsThenEv.Invoke(); }));

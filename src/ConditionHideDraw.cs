@@ -24,3 +24,7 @@ public class ExampleAttribute : PropertyAttribute
         info = input;
     }
 }
+[Serializable]
+public class ExampleProp
+{
+}
