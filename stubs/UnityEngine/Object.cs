@@ -75,6 +75,7 @@ namespace UnityEngine
                 foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
                     if (t != null && GetComponent(t) == null) AddComponent(t);
             var c = (Component)Activator.CreateInstance(type, true);
+            Engine.FillSerialized(c, 0);
             c.gameObject = this;
             c.name = null;
             components.Add(c);
@@ -221,6 +222,34 @@ namespace UnityEngine
             foreach (var o in pendingDestroy.ToArray()) DestroyNow(o);
             pendingDestroy.Clear();
             Input.keysDown.Clear();
+        }
+
+        /// <summary>A script's serialized fields: public or [SerializeField], its base classes' too; events are left out.</summary>
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (var t = type; t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                        yield return f;
+        }
+
+        /// <summary>As the inspector's data does: empty strings, arrays, lists, events and [Serializable] classes instead of null.</summary>
+        internal static void FillSerialized(object o, int depth)
+        {
+            foreach (var f in SerializedFields(o.GetType()))
+            {
+                var t = f.FieldType;
+                if (f.GetValue(o) != null || depth > 3) continue;
+                if (t == typeof(string)) f.SetValue(o, "");
+                else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null
+                    && (t.IsDefined(typeof(SerializableAttribute), false) || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+                {
+                    var v = Activator.CreateInstance(t);
+                    f.SetValue(o, v);
+                    FillSerialized(v, depth + 1);
+                }
+            }
         }
 
         internal static IEnumerable<GameObject> Subtree(GameObject g) =>

@@ -113,8 +113,7 @@ namespace UnityEngine
     /// <summary>Writes and reads an object's public and [SerializeField] fields; events are left out.</summary>
     public static class JsonUtility
     {
-        static IEnumerable<FieldInfo> Fields(Type t) => t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-            .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType));
+        static IEnumerable<FieldInfo> Fields(Type t) => Engine.SerializedFields(t);
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 
         public static string ToJson(object obj)
