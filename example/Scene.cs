@@ -75,7 +75,6 @@ public static class Scene
         gm.usuallyChars = new TextAsset(Data("usuallyChars.txt"));
         gm.chapterStrs = new[] { (13, 10), (14, 20), (15, 30) }.Select(c => new GameManager.ChapterStr { LevelRange = c.Item1, reward = c.Item2 }).ToArray();
         gm.saveData.levelState.Add(0);
-        gm.saveData.Money = 100;
         gm.saveData.VoiceOn = true;
         var config = managersGo.AddComponent<GameConfig>();
         config.题库Data = Data("poetry.txt").Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
@@ -249,7 +248,10 @@ public static class Scene
         var effect = Go("Effect", pass.transform);
         effect.AddComponent<ParticleSystem>();
         var ps = effect.AddComponent<PSControl>();
-        Btn("Next", pass.transform, ps.Stop, gameView.NextLevel);
+        var launch = effect.AddComponent<People_T_Event>();
+        effect.AddComponent<PeopleDelay>().randomRange = new Vector2(1, 1);
+        effect.AddComponent<PeopleEvent>().events.AddListener(ps.Stop);
+        Btn("Next", pass.transform, gameView.NextLevel);
         var doubleReward = Go("Double", pass.transform).AddComponent<AdsRewardUI>();
         doubleReward.gameObject.AddComponent<AdsButtonControl>();
         doubleReward.gameObject.AddComponent<Button>().onClick.AddListener(doubleReward.AdsThen);
@@ -265,7 +267,7 @@ public static class Scene
         gameView.OnGameFresh = Ev(input.InputInit);
         gameView.OnGameFoward = Ev(gameView.FreshGameWithPoetry);
         gameView.OnGameFail = Ev(() => fail.SetActive(true));
-        gameView.OnGameFinish = Ev(() => pass.SetActive(true), ps.Play);
+        gameView.OnGameFinish = Ev(() => pass.SetActive(true), ps.Play, launch.Launch);
 
         // Rank
         var rank = View("Rank");

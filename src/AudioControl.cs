@@ -44,7 +44,7 @@ public class AudioControl : MonoBehaviour
 		while (t < during) {
 			yield return null;
 			t += Time.unscaledDeltaTime;
-			audioS.volume = Mathf.Lerp(volBase, voiceTo, t);
+			audioS.volume = Mathf.Lerp(volBase, voiceTo, t / during);
 		}
 		audioS.volume = voiceTo;
 	}

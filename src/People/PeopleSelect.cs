@@ -3,7 +3,11 @@ namespace People
 {
     public class PeopleSelect : PeopleBase
     {
-
+        public override void Enter()
+        {
+            base.Enter();
+            Exit();
+        }
 
     }
 }

@@ -83,7 +83,7 @@ namespace People
 
                 print(realDelta);
 
-                item.transform.position = targetPos.position;
+                item.transform.position = tPos;
                 item.transform.position += realDelta;
 
                 Debug.DrawLine(targetPos.position, item.transform.position, Color.red);
@@ -92,8 +92,8 @@ namespace People
                 {
                     item.transform.rotation = Quaternion.Euler(targetPos.rotation.eulerAngles+new Vector3(roX,roY,roZ));
                 }
-                Exit();
             }
+            Exit();
         }
     }
 }
