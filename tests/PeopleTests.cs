@@ -87,7 +87,7 @@ public class PeopleTests : IDisposable
         var launch = Add<People_T_Event>(g);
         var anim = Add<Animation>(Obj("Anim"));
         Add<PeopleAnimation>(g, p => { p.animations = new[] { anim }; p.opers = new[] { new PeopleAnimation.OperStr { oper = PeopleAnimation.Oper.PlayByName, PlayByName = "wave" } }; });
-        var animator = Add<Animator>(Obj("Animator"));
+        var animator = Add<Animator>(new GameObject("Animator"));
         Add<PeopleAnimator>(g, p =>
         {
             p.animators = new[] { animator };
@@ -134,7 +134,7 @@ public class PeopleTests : IDisposable
             Mark(g, name);
             return g;
         }
-        var animator = Add<Animator>(Obj("Animator"));
+        var animator = Add<Animator>(new GameObject("Animator"));
         var camera = Add<Camera>(Obj("Camera"));
         var image = Add<Image>(Obj("Image"));
         var parts = Enumerable.Range(0, 3).Select(i => Obj("Part" + i)).ToList();

@@ -10,13 +10,22 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-    /// <summary>Records triggers and bools; the scene attaches what its controller does on a trigger.</summary>
+    /// <summary>
+    /// Records triggers and bools; the scene attaches what its controller does on a trigger. As Unity's, an inactive
+    /// animator ignores triggers and its state is reset when it is disabled.
+    /// </summary>
     public class Animator : Behaviour
     {
         public readonly List<string> triggers = new List<string>();
         public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public Action<Animator, string> controller;
-        public void SetTrigger(string name) { triggers.Add(name); controller?.Invoke(this, name); }
+        public void SetTrigger(string name)
+        {
+            if (!enabled || !gameObject.activeInHierarchy) return;
+            triggers.Add(name);
+            controller?.Invoke(this, name);
+        }
+        void OnDisable() => triggers.Clear();
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
     }
