@@ -51,12 +51,13 @@ public static class Scene
         return a;
     }
 
-    static void Back(Transform view, string normalName, UnityAction onNull = null)
+    static BackItemRemember Back(Transform view, string normalName, UnityAction onNull = null)
     {
         var back = Go("Back", view).AddComponent<BackItemRemember>();
         back.NormalName = normalName;
         if (onNull != null) back.OnNullOpea.AddListener(onNull);
         back.gameObject.AddComponent<Button>().onClick.AddListener(back.Enter);
+        return back;
     }
 
     static string Data(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file));
@@ -118,8 +119,9 @@ public static class Scene
         var homeAds = home.gameObject.AddComponent<AdsNormalUI>();
         homeAds.hutui = true;
         var analysis = Go("Start", homeT).AddComponent<AnalysisUI>();
-        analysis.gameObject.AddComponent<Button>().onClick.AddListener(() => analysis.TriggerEvent("start"));
-        analysis.GetComponent<Button>().onClick.AddListener(Show("Chapter"));
+        var start = analysis.gameObject.AddComponent<Button>();
+        start.onClick.AddListener(() => analysis.TriggerEvent("start"));
+        start.onClick.AddListener(Show("Chapter"));
         Btn("Ranks", homeT, Show("Rank"));
         var voice = Go("Voice", homeT).AddComponent<Voice>();
         voice.gameObject.AddComponent<Animator>();
@@ -213,8 +215,9 @@ public static class Scene
         {
             var choice = Go("Choice" + (i + 1), input.transform);
             var choiceText = Txt("Text", choice.transform);
-            choice.AddComponent<Button>().onClick.AddListener(() => choice.SetActive(false));
-            choice.GetComponent<Button>().onClick.AddListener(() => input.OnInput(choiceText));
+            var b = choice.AddComponent<Button>();
+            b.onClick.AddListener(() => choice.SetActive(false));
+            b.onClick.AddListener(() => input.OnInput(choiceText));
             input.charsText[i] = choiceText;
         }
 
@@ -228,8 +231,7 @@ public static class Scene
         var helpWindow = Go("HelpWindow", gt, false);
         gameView.HelpWindow2Text = Txt("Text", helpWindow.transform);
         Btn("Close", helpWindow.transform, () => helpWindow.SetActive(false));
-        Back(gt, "LevelSelect", () => helpWindow.SetActive(false));
-        var back = gt.Find("Back").GetComponent<BackItemRemember>();
+        var back = Back(gt, "LevelSelect", () => helpWindow.SetActive(false));
 
         CostUI Cost(string name, Transform parent, CostUI.Func func, int price)
         {

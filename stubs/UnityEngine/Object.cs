@@ -30,6 +30,7 @@ namespace UnityEngine
             var clone = Engine.CloneTree(src, map);
             clone.name = src.name + "(Clone)";
             clone.transform.SetParent(parent, false);
+            if (parent == null) clone.transform.position = src.transform.position;
             clone.SetActive(src.activeSelf);
             return (T)map[original];
         }
