@@ -129,7 +129,7 @@ namespace UnityEngine
                 if (_enabled == value) return;
                 _enabled = value;
                 if (value && awoken && gameObject.activeInHierarchy) Engine.Enable(this);
-                else if (!value && isOn) { isOn = false; Engine.Send(this, "OnDisable"); }
+                else if (!value) Engine.Disable(this);
             }
         }
     }
@@ -275,13 +275,20 @@ namespace UnityEngine
             Send(b, "OnEnable");
         }
 
+        internal static void Disable(Behaviour b)
+        {
+            if (!b.isOn) return;
+            b.isOn = false;
+            Send(b, "OnDisable");
+        }
+
         internal static void Deactivate(GameObject g)
         {
             foreach (var c in Subtree(g).SelectMany(x => x.components).ToArray())
             {
                 if (c.gameObject.activeInHierarchy) continue;
                 if (c is MonoBehaviour m) m.StopAllCoroutines();
-                if (c is Behaviour b && b.isOn) { b.isOn = false; Send(b, "OnDisable"); }
+                if (c is Behaviour b) Disable(b);
             }
         }
 
@@ -307,7 +314,7 @@ namespace UnityEngine
         static void DestroyComponent(Component c)
         {
             if (c is MonoBehaviour m) m.StopAllCoroutines();
-            if (c is Behaviour b && b.isOn) { b.isOn = false; Send(b, "OnDisable"); }
+            if (c is Behaviour b) Disable(b);
             if (c.awoken) Send(c, "OnDestroy");
             c.destroyed = true;
         }
