@@ -60,6 +60,15 @@ public static class Scene
         return back;
     }
 
+    /// <summary>An ad button: its AdsRewardUI runs AdsThenEv after the rewarded ad (at once in Development).</summary>
+    static AdsRewardUI AdReward(string name, Transform parent)
+    {
+        var ad = Go(name, parent).AddComponent<AdsRewardUI>();
+        ad.gameObject.AddComponent<AdsButtonControl>();
+        ad.gameObject.AddComponent<Button>().onClick.AddListener(ad.AdsThen);
+        return ad;
+    }
+
     static string Data(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Data", file));
 
     public static void Build(GameManager.RunMode runMode)
@@ -143,6 +152,8 @@ public static class Scene
         nextRank.gameObject.AddComponent<Button>().onClick.AddListener(Show("Rank"));
         nextRank.headInfo = Add<Image>("Head", nextRank.transform);
         nextRank.processValue = Txt("Value", nextRank.transform);
+        var adMoney = AdReward("AdMoney", homeT);
+        adMoney.AdsThenEv.AddListener(() => adMoney.AddMoney(50));
         home.gameObject.AddComponent<People_T_Enable>();
         home.gameObject.AddComponent<PeopleEvent>().events.AddListener(nextRank.Fresh);
 
@@ -230,8 +241,9 @@ public static class Scene
 
         var helpWindow = Go("HelpWindow", gt, false);
         gameView.HelpWindow2Text = Txt("Text", helpWindow.transform);
-        Btn("Close", helpWindow.transform, () => helpWindow.SetActive(false));
+        var helpClose = Btn("Close", helpWindow.transform);
         var back = Back(gt, "LevelSelect", () => helpWindow.SetActive(false));
+        helpClose.onClick.AddListener(back.Enter);
 
         CostUI Cost(string name, Transform parent, CostUI.Func func, int price)
         {
@@ -254,10 +266,7 @@ public static class Scene
         effect.AddComponent<PeopleDelay>().randomRange = new Vector2(1, 1);
         effect.AddComponent<PeopleEvent>().events.AddListener(ps.Stop);
         Btn("Next", pass.transform, gameView.NextLevel);
-        var doubleReward = Go("Double", pass.transform).AddComponent<AdsRewardUI>();
-        doubleReward.gameObject.AddComponent<AdsButtonControl>();
-        doubleReward.gameObject.AddComponent<Button>().onClick.AddListener(doubleReward.AdsThen);
-        doubleReward.AdsThenEv.AddListener(gameView.DoubleReward);
+        AdReward("Double", pass.transform).AdsThenEv.AddListener(gameView.DoubleReward);
 
         var fail = Go("FailWindow", gt, false);
         Add<Text>("Tip", fail.transform).gameObject.AddComponent<TextRandomFromData>().typeData = TextRandomFromData.TypeData.失败;

@@ -206,6 +206,20 @@ public class GameTests : SceneTest
         Assert.Contains("\"money\":20", PlayerPrefs.GetString("SaveData"));
     }
 
+    [Theory]
+    [InlineData(GameManager.RunMode.SDKFunc, true)]
+    [InlineData(GameManager.RunMode.Development, false)]
+    public void AdMoney_Pays50_SavedAcrossARestart(GameManager.RunMode mode, bool throughAd)
+    {
+        Start(mode);
+        int before = Save.Money;
+        Run("tap Views/Home/AdMoney", "wait 2");
+        Assert.Equal((before + 50).ToString(), TextOf("Money/Value"));
+        Assert.Equal(throughAd, log.ToString().Contains("ShowReward"));
+        Start(mode);
+        Assert.Equal(before + 50, Save.Money);
+    }
+
     [Fact]
     public void HelpAndRelive_ForMoneyOrAnAd()
     {
@@ -260,6 +274,10 @@ public class GameTests : SceneTest
         Run("tap Views/Chapter/List/Chapter1", "tap Views/LevelSelect/Items/Item1", "tap Views/Game/Help/Ad", "tap Views/Game/Back");
         Assert.False(Go("Views/Game/HelpWindow").activeSelf);
         Assert.Equal("Game", Open());
+        Run("tap Views/Game/Back");
+        Assert.Equal("LevelSelect", Open());
+        Run("tap Views/LevelSelect/Items/Item1", "tap Views/Game/Help/Ad", "tap Views/Game/HelpWindow/Close");
+        Assert.False(Go("Views/Game/HelpWindow").activeSelf);
         Run("tap Views/Game/Back");
         Assert.Equal("LevelSelect", Open());
     }

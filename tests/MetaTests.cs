@@ -42,6 +42,12 @@ public class MetaTests : SceneTest
         Assert.Equal("5/5", TextOf("Views/Home/NextRank/Value"));
         Assert.Equal("rank2", Get<Image>("Views/Home/NextRank/Head").sprite.name);
         Assert.True(Tappable("Views/Home/NextRank"));
+        Passed(13);
+        Save.RankRewardUsedState = Enumerable.Repeat(true, 3).ToList();
+        Run("tap Views/Home/Start", "tap Views/Chapter/Back");
+        Assert.Equal("13/13", TextOf("Views/Home/NextRank/Value"));
+        Assert.Equal("rank3", Get<Image>("Views/Home/NextRank/Head").sprite.name);
+        Assert.DoesNotContain("Exception", log.ToString());
     }
 
     [Fact]
