@@ -28,6 +28,12 @@ public class AudioControl : MonoBehaviour
 	}
 	void UpdateBySetting() {
 		var _save = SingleMono<GameManager>.Instance.saveData;
+		// A new setting ends the fade still running; an inactive object can start none, so it takes the volume at once.
+		StopAllCoroutines();
+		if (!gameObject.activeInHierarchy) {
+			audioS.volume = _save.VoiceOn ? 1 : 0;
+			return;
+		}
 		if (_save.VoiceOn) {
 			StartCoroutine(Process(1));
 		}

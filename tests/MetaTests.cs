@@ -89,6 +89,10 @@ public class MetaTests : SceneTest
         Assert.Equal(1, Get<AudioSource>("Managers/Music").volume);
         Assert.True(Get<Animator>("Views/Home/Voice").GetBool("voiceOn"));
         Assert.Contains("\"voiceOn\":true", PlayerPrefs.GetString("SaveData"));
+        Go("Managers/Music").SetActive(false);
+        Run("tap Views/Home/Voice/Off");
+        Go("Managers/Music").SetActive(true);
+        Assert.Equal(0, Get<AudioSource>("Managers/Music").volume);
     }
 
     [Fact]

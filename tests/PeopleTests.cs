@@ -12,7 +12,11 @@ public class PeopleTests : IDisposable
     readonly List<string> done = new List<string>();
 
     public PeopleTests() => Engine.Reset();
-    public void Dispose() => Engine.Reset();
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        Engine.Reset();
+    }
 
     static GameObject Obj(string name = "P", Transform parent = null)
     {
@@ -169,6 +173,10 @@ public class PeopleTests : IDisposable
         Assert.Equal(new[] { "animator", "camera", "creater", "delay", "image", "process", "random" }, done.OrderBy(d => d));
         Assert.Equal(Color.white, image.color);
         Assert.Equal(3, chains[6].transform.childCount);
+        Time.timeScale = 0;
+        Chain("realTime", g => Add<PeopleImageProcess>(g, p => { p.target = image; p.realTime = true; })).SetActive(true);
+        Wait(1.1f);
+        Assert.Contains("realTime", done);
     }
 
     [Fact]

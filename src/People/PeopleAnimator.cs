@@ -6,6 +6,7 @@ namespace People
 {
     public class PeopleAnimator : PeopleBase
     {
+        [Serializable]
         public  class AnimatorPara
         {
             public string name;
@@ -59,7 +60,7 @@ namespace People
             {
                 for (int i = 0; i < animators.Length; i++)
                 {
-                    yield return new WaitForSeconds(delays[i]);
+                    yield return new WaitForSeconds(i < delays.Length ? delays[i] : 0);
                     var ani = animators[i];
 
 

@@ -27,7 +27,7 @@ namespace People
 
             while (t < During)
             {
-                t += Time.deltaTime;
+                t += realTime ? Time.unscaledDeltaTime : Time.deltaTime;
                 yield return null;
                 if (controlColor)
                 {

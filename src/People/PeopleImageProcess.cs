@@ -41,10 +41,11 @@ namespace People
                 hasLoop--;
                 float t = 0;
                 Color sourceColor = target.color;
+                Color[] sourceColorsEx = Array.ConvertAll(targetsEx, q => q.color);
 
                 while (t < During)
                 {
-                    t += Time.deltaTime;
+                    t += realTime ? Time.unscaledDeltaTime : Time.deltaTime;
                     yield return null;
 
                     Action<Image> DealImage = delegate (Image image)
@@ -63,6 +64,7 @@ namespace People
                     
                 }
                 target.color = sourceColor;
+                for (int i = 0; i < targetsEx.Length; i++) targetsEx[i].color = sourceColorsEx[i];
             }
 
             Exit();

@@ -207,8 +207,9 @@ namespace UnityEngine
         /// <summary>Runs one frame: Starts, Updates, coroutines, then the destroys asked for.</summary>
         public static void Frame(float dt)
         {
-            Time.deltaTime = Time.unscaledDeltaTime = dt;
-            Time.time += dt;
+            Time.unscaledDeltaTime = dt;
+            Time.deltaTime = dt * Time.timeScale;
+            Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += dt;
             Time.frameCount++;
             var live = all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();

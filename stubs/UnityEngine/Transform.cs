@@ -163,7 +163,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime, unscaledDeltaTime, time, realtimeSinceStartup;
+        public static float deltaTime, unscaledDeltaTime, time, realtimeSinceStartup, timeScale = 1;
         public static int frameCount;
     }
 
