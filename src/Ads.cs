@@ -34,7 +34,7 @@ public class Ads : SingleMono<Ads>
 
     public bool ShowTry()
     {
-        if (TJMain.Instance.isIconReady() && SingleMono<GameManager>.Instance.AdsOn && TJCfg.GetModuleState(TJCfg.ModuleType.hutui) && TJAds.freeAd)
+        if (TJMain.Instance.isIconReady() && GameManager.Instance.AdsOn && TJCfg.GetModuleState(TJCfg.ModuleType.hutui) && TJAds.freeAd)
         {
             Debug.LogError("adOpen:" + TJCfg.adOpen);
             Debug.LogError("hutuiOpen:" + TJCfg.GetModuleState(TJCfg.ModuleType.hutui));

@@ -4,12 +4,12 @@ public class AdsButtonControl : MonoBehaviour
 {
     private void OnEnable()
     {
-        switch (SingleMono<GameManager>.Instance.adsButtonHideMode)
+        switch (GameManager.Instance.adsButtonHideMode)
         {
             case GameManager.AdsButtonControl.AlwaysShow:
                 break;
             case GameManager.AdsButtonControl.HideWithAdsOn:
-                if (!SingleMono<GameManager>.Instance.AdsOn)
+                if (!GameManager.Instance.AdsOn)
                 {
                     gameObject.SetActive(false);
                 }

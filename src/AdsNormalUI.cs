@@ -31,7 +31,7 @@ public class AdsNormalUI : MonoBehaviour
 
         if (hutui)
         {
-            SingleMono<Ads>.Instance.Show();
+            Ads.Instance.Show();
         }
            
 
@@ -48,7 +48,7 @@ public class AdsNormalUI : MonoBehaviour
         }
         if (hutui)
         {
-            SingleMono<Ads>.Instance.Close(true);
+            Ads.Instance.Close(true);
         }
     }
     /// <summary>

@@ -9,19 +9,19 @@ public class AdsRewardUI : MonoBehaviour
     public UnityEvent AdsThenEv;
     public void AddMoney(int m)
     {
-        SingleMono<GameManager>.Instance.saveData.MoneyAddWithEffect(m);
-        SingleMono<GameManager>.Instance.saveData.Save();
+        GameManager.Instance.saveData.MoneyAddWithEffect(m);
+        GameManager.Instance.saveData.Save();
     }
 
     public void AdsThen()
     {
-        if (SingleMono<GameManager>.Instance.runMode == GameManager.RunMode.Development)
+        if (GameManager.Instance.runMode == GameManager.RunMode.Development)
         {
             AdsThenEv.Invoke();
             return;
         }
 
-        if (SingleMono<GameManager>.Instance.runMode == GameManager.RunMode.SDKFunc)
+        if (GameManager.Instance.runMode == GameManager.RunMode.SDKFunc)
         {
             TJAds.Param p = new TJAds.Param();
             p.cbi.Add(VELMENEX.DevKit.EventType.发放奖励, new Action(() => { AdsThenEv.Invoke(); }));

@@ -10,7 +10,7 @@ public class AudioControl : MonoBehaviour
 	private void Awake()
 	{
 		audioS = GetComponent<AudioSource>();
-		var _save = SingleMono<GameManager>.Instance.saveData;
+		var _save = GameManager.Instance.saveData;
 		// Unsubscribed in OnDestroy so saveData does not keep calling a destroyed component.
 		_save.VoiceChange += UpdateBySetting;
 
@@ -18,7 +18,7 @@ public class AudioControl : MonoBehaviour
 	}
 	private void OnDestroy()
 	{
-		var _save = SingleMono<GameManager>.Instance.saveData;
+		var _save = GameManager.Instance.saveData;
 		_save.VoiceChange -= UpdateBySetting;
 	}
 	private void OnEnable()
@@ -27,7 +27,7 @@ public class AudioControl : MonoBehaviour
 			audioS.Play();
 	}
 	void UpdateBySetting() {
-		var _save = SingleMono<GameManager>.Instance.saveData;
+		var _save = GameManager.Instance.saveData;
 		// A new setting ends the fade still running; an inactive object can start none, so it takes the volume at once.
 		StopAllCoroutines();
 		if (!gameObject.activeInHierarchy) {

@@ -21,7 +21,7 @@ public class BackItemRemember : MonoBehaviour
         }
         else
         {
-            SingleMono<ViewManager>.Instance.ShowSingleView(NormalName);
+            ViewManager.Instance.ShowSingleView(NormalName);
         }
     }
 }

@@ -17,12 +17,12 @@ public class ChapterItem : MonoBehaviour
 	}
 	private void OnEnable()
 	{
-		var chapterStr = SingleMono<GameManager>.Instance.chapterStrs;
+		var chapterStr = GameManager.Instance.chapterStrs;
 		var currentCount = chapterStr[ChapterIndex - 1].LevelRange;
 		// A chapter unlocks once the passed-level count reaches the previous chapter's LevelRange.
 		// Chapter 1 always unlocks, since its threshold is 0.
 		var lastCount = ChapterIndex <= 1 ? 0 : chapterStr[ChapterIndex - 2].LevelRange;
-		var passCount = SingleMono<GameManager>.Instance.saveData.levelState.Sum(q => q == 1 ? 1 : 0);
+		var passCount = GameManager.Instance.saveData.levelState.Sum(q => q == 1 ? 1 : 0);
 
 		processText.text = $"{(passCount > currentCount ? currentCount : passCount)  }/{currentCount}";
 		if (passCount >= lastCount) {

@@ -23,7 +23,7 @@ public class CostUI : MonoBehaviour
     {
         costMoneySureWindow.Show(cost, () =>
         {
-            GameManager.SaveData sa = SingleMono<GameManager>.Instance.saveData;
+            GameManager.SaveData sa = GameManager.Instance.saveData;
             if (sa.Money >= cost)
             {
                 sa.Money -= cost;
@@ -31,7 +31,7 @@ public class CostUI : MonoBehaviour
             else
             {
                 //余额不足
-                SingleMono<ShowInfo>.Instance.Show("飞花令不够");
+                ShowInfo.Instance.Show("飞花令不够");
                 return;
             }
             sa.Save();
@@ -57,7 +57,7 @@ public class CostUI : MonoBehaviour
 
     public void TriggerCostAds()
     {
-        if (SingleMono<GameManager>.Instance.runMode == GameManager.RunMode.Development)
+        if (GameManager.Instance.runMode == GameManager.RunMode.Development)
         {
             GiftFunc();
         }

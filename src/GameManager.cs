@@ -68,7 +68,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager>
         }
         public void Save()
         {
-            PlayerPrefs.SetString("SaveData", JsonUtility.ToJson(SingleMono<GameManager>.Instance.saveData));
+            PlayerPrefs.SetString("SaveData", JsonUtility.ToJson(GameManager.Instance.saveData));
         }
     }
 
@@ -135,7 +135,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager>
         }
         else
         {
-            if (SingleMono<GameManager>.Instance.runMode == RunMode.Development)
+            if (GameManager.Instance.runMode == RunMode.Development)
             {
                 saveData.levelState.Clear();
                 while (saveData.levelState.Count < 200)
@@ -160,7 +160,7 @@ public class GameManager : SingleMonoDontDestroyOnLoad<GameManager>
 
         //初始化奖励开启状态
         var list = saveData.RankRewardUsedState;
-        var itemCount = SingleMono<IndexManager>.Instance.gameRankView.itemIns.Length;
+        var itemCount = IndexManager.Instance.gameRankView.itemIns.Length;
         while (itemCount > list.Count)
         {
             list.Add(false);

@@ -35,9 +35,9 @@ public class GameRankItem : MonoBehaviour
 
     public void Claim()
     {
-        SingleMono<MoneyGotEffect>.Instance.Show(Reward, new Action(() => 
+        MoneyGotEffect.Instance.Show(Reward, new Action(() => 
         {
-            GameManager.SaveData sa = SingleMono<GameManager>.Instance.saveData;
+            GameManager.SaveData sa = GameManager.Instance.saveData;
             sa.RankRewardUsedState[this.transform.GetSiblingIndex()] = true;
             sa.MoneyAddWithEffect(Reward);
             sa.Save();

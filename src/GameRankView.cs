@@ -28,8 +28,8 @@ public class GameRankView : MonoBehaviour
 
     private void OnEnable()
     {
-        int finishedLevelCount = SingleMono<GameManager>.Instance.saveData.levelState.Sum(q=>(q==1?1:0));
-        var list = SingleMono<GameManager>.Instance.saveData.RankRewardUsedState;
+        int finishedLevelCount = GameManager.Instance.saveData.levelState.Sum(q=>(q==1?1:0));
+        var list = GameManager.Instance.saveData.RankRewardUsedState;
         for (int i = 0; i < itemIns.Length; i++)
         {
             

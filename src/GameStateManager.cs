@@ -25,7 +25,7 @@ public class GameStateManager : SingleMono<GameStateManager>
         }
         set
         {
-            int chapterMaxCount = SingleMono<GameManager>.Instance.chapterStrs.Length;
+            int chapterMaxCount = GameManager.Instance.chapterStrs.Length;
             if (value < 1)
             {
                 value = 1;

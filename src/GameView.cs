@@ -68,7 +68,7 @@ public class GameView : MonoBehaviour
 	}
 	[ContextMenu("NextLevel")]
 	public void NextLevel() {
-		SingleMono<GameStateManager>.Instance.levelCur++;
+		GameStateManager.Instance.levelCur++;
 		LevelInit();
 	}
 	[ContextMenu("RetryLevel")]
@@ -93,8 +93,8 @@ public class GameView : MonoBehaviour
 	public void LevelInit() {
 		ObjsInit();
 		
-		levelText.text = string.Format("第{0}关", SingleMono<GameStateManager>.Instance.levelCur);
-		poetryNumberRange = SingleMono<GameStateManager>.Instance.GetCurLevelPoetryIndex();
+		levelText.text = string.Format("第{0}关", GameStateManager.Instance.levelCur);
+		poetryNumberRange = GameStateManager.Instance.GetCurLevelPoetryIndex();
 		poetryNumber = poetryNumberRange.x;
 		// Question number within the level, counted from 1. With range (10, 14) and poetryNumber
 		// 10 the label reads 第一题.
@@ -106,12 +106,12 @@ public class GameView : MonoBehaviour
 	}
 	public void FreshDataByPoetryNumber() {
 
-		SingleMono<GameManager>.Instance.TryFreshRandom();
+		GameManager.Instance.TryFreshRandom();
 		// The seed depends on the question, so the same seed parameter gives the same blanks and
 		// choices. Parameter 7 on question 2 seeds 21.
-		random = new System.Random(SingleMono<GameManager>.Instance.randomSeedPara * (poetryNumber+1));
+		random = new System.Random(GameManager.Instance.randomSeedPara * (poetryNumber+1));
 		// Each space-separated piece is one line. Repeated spaces leave no empty lines.
-		poetry = SingleMono<GameConfig>.Instance.题库Data[poetryNumber].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		poetry = GameConfig.Instance.题库Data[poetryNumber].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		HelpWindow2Text.text = stringArray2Poetry(poetry);
 
 		poetry2ShowChars();
@@ -124,15 +124,15 @@ public class GameView : MonoBehaviour
 
 			Debug.LogError("关卡完成");
 
-			var save = SingleMono<GameManager>.Instance.saveData;
-			save.SetLevelState(SingleMono<GameStateManager>.Instance.levelCur, 1);
+			var save = GameManager.Instance.saveData;
+			save.SetLevelState(GameStateManager.Instance.levelCur, 1);
 			//通关下一关激活
-			if (save.GetLevelState(SingleMono<GameStateManager>.Instance.levelCur + 1) == -1) {
-				save.SetLevelState(SingleMono<GameStateManager>.Instance.levelCur + 1, 0);
+			if (save.GetLevelState(GameStateManager.Instance.levelCur + 1) == -1) {
+				save.SetLevelState(GameStateManager.Instance.levelCur + 1, 0);
 			}
 
 			// captherCur counts from 1, while chapterStrs is indexed from 0.
-			reward = SingleMono<GameManager>.Instance.chapterStrs[SingleMono<GameStateManager>.Instance.captherCur-1].reward;
+			reward = GameManager.Instance.chapterStrs[GameStateManager.Instance.captherCur-1].reward;
 			passLevelRewardText.text = string.Format("本关奖励:{0}飞花令", reward);
 			save.MoneyAddWithEffect(reward);
 			save.Save();
@@ -146,7 +146,7 @@ public class GameView : MonoBehaviour
 	/// </summary>
 	public void DoubleReward() {
 		
-		var save = SingleMono<GameManager>.Instance.saveData;
+		var save = GameManager.Instance.saveData;
 		save.MoneyAddWithEffect(reward);
 		save.Save();
 		

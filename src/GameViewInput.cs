@@ -37,7 +37,7 @@ public class GameViewInput : MonoBehaviour
 		}
 
 		List<string> ansMaxChars = new List<string>(gameView.poetryAnswer);
-		string[][] uchars = SingleMono<GameManager>.Instance.usuallyCharsS;
+		string[][] uchars = GameManager.Instance.usuallyCharsS;
 		var marr = uchars[gameView.random.Next(0, uchars.Length)];
 		marr = marr.OrderBy(q => gameView.random.Next(0, 10)).ToArray();
 

@@ -17,7 +17,7 @@ public class LevelSelectView : MonoBehaviour
 
     public void ClickLevel(Text text)
     {
-        SingleMono<GameStateManager>.Instance.SetLevelCur(int.Parse(text.text));
+        GameStateManager.Instance.SetLevelCur(int.Parse(text.text));
         TJGsa.Param _param_event = new TJGsa.Param
         {
             id = "level",
@@ -30,8 +30,8 @@ public class LevelSelectView : MonoBehaviour
     {
         FreshCapther();
         //自动显示进度
-        int v = SingleMono<GameManager>.Instance.saveData.levelState.FindIndex(q => q == 0);
-        var range =GetCaptherRange(SingleMono<GameStateManager>.Instance.captherCur);
+        int v = GameManager.Instance.saveData.levelState.FindIndex(q => q == 0);
+        var range =GetCaptherRange(GameStateManager.Instance.captherCur);
         if (v <= range.y)
         {
             pageNumberCur = Mathf.CeilToInt((float)(v + 2 - range.x) / everypageCount);
@@ -41,7 +41,7 @@ public class LevelSelectView : MonoBehaviour
     }
     void FreshCapther()
     {
-        switch (SingleMono<GameStateManager>.Instance.CaptherCur)
+        switch (GameStateManager.Instance.CaptherCur)
         {
             case 1:
                 chapterText.text = "观拜魁星";
@@ -58,14 +58,14 @@ public class LevelSelectView : MonoBehaviour
     //章节跳转按钮
     public void CaptherF()
     {
-        SingleMono<GameStateManager>.Instance.CaptherCur++;
+        GameStateManager.Instance.CaptherCur++;
         pageNumberCur = 1;
         FreshCapther();
         FreshToPage();
     }
     public void CaptherB()
     {
-        SingleMono<GameStateManager>.Instance.CaptherCur--;
+        GameStateManager.Instance.CaptherCur--;
         pageNumberCur = 1;
         FreshCapther();
         FreshToPage();
@@ -85,7 +85,7 @@ public class LevelSelectView : MonoBehaviour
     //显示进度,跳转界面的页面信息情况
     public void FreshToPage()
     {
-        int maxPage = GetCaptherMaxPage(SingleMono<GameStateManager>.Instance.CaptherCur);
+        int maxPage = GetCaptherMaxPage(GameStateManager.Instance.CaptherCur);
         //防止逻辑异常
         if (pageNumberCur < 1)
         {
@@ -99,7 +99,7 @@ public class LevelSelectView : MonoBehaviour
         int beginLevelOffset;//返回的第一个关卡是第几关卡用于显示
 
 
-        var nowPage = GetLevelsDataFromCaptherAndPage(SingleMono<GameStateManager>.Instance.CaptherCur, pageNumberCur,out beginLevelOffset);
+        var nowPage = GetLevelsDataFromCaptherAndPage(GameStateManager.Instance.CaptherCur, pageNumberCur,out beginLevelOffset);
 
 
         Vector3 s10 = Vector3.one * 1.5f;
@@ -160,7 +160,7 @@ public class LevelSelectView : MonoBehaviour
         e = (e> range.y) ? range.y : e;
 
         List<int> record = new List<int>();
-        var sa= SingleMono<GameManager>.Instance.saveData;
+        var sa= GameManager.Instance.saveData;
         for (int i = v; i <= e; i++)
         {
             record.Add(sa.GetLevelState(i));
@@ -172,7 +172,7 @@ public class LevelSelectView : MonoBehaviour
     //输入章节返回章节涉及的关卡范围
     public Vector2Int GetCaptherRange(int capther)
     {
-        GameManager.ChapterStr[] chapStrs = SingleMono<GameManager>.Instance.chapterStrs;
+        GameManager.ChapterStr[] chapStrs = GameManager.Instance.chapterStrs;
         int a = chapStrs[capther - 1].LevelRange;
         int b = capther<2? 1 : chapStrs[capther - 2].LevelRange+1;
         return new Vector2Int(b, a);
@@ -189,7 +189,7 @@ public class LevelSelectView : MonoBehaviour
     [ContextMenu("UnlockAll")]
     public void UnlockAll()
     {
-        List<int> levels = SingleMono<GameManager>.Instance.saveData.levelState;
+        List<int> levels = GameManager.Instance.saveData.levelState;
         while (levels.Count < 300)
         {
             levels.Add(0);

@@ -13,14 +13,14 @@ public class Money : MonoBehaviour
     }
     private void OnEnable()
     {
-        GameManager.SaveData sa = SingleMono<GameManager>.Instance.saveData;
+        GameManager.SaveData sa = GameManager.Instance.saveData;
         Sd_MoneyChange(false);
         sa.MoneyChange += Sd_MoneyChange;
     }
 
     private void OnDisable()
     {
-        GameManager.SaveData sa = SingleMono<GameManager>.Instance.saveData;
+        GameManager.SaveData sa = GameManager.Instance.saveData;
         sa.MoneyChange -= Sd_MoneyChange;
     }
 
@@ -37,7 +37,7 @@ public class Money : MonoBehaviour
 
     void Sd_MoneyChange(bool ShowEffect)
     {
-        GameManager.SaveData sa = SingleMono<GameManager>.Instance.saveData;
+        GameManager.SaveData sa = GameManager.Instance.saveData;
         if (ShowEffect)//显示额外特效
         {
             StartCoroutine(Process(sa.Money));
@@ -112,7 +112,7 @@ public class Money : MonoBehaviour
     [ContextMenu("TestE")]
     public void TestE()
     {
-        SingleMono<GameManager>.Instance.saveData.MoneyAddWithEffect(10);
+        GameManager.Instance.saveData.MoneyAddWithEffect(10);
     }
 
 }

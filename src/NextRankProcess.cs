@@ -12,13 +12,13 @@ public class NextRankProcess : MonoBehaviour
 		b = GetComponent<UnityEngine.UI.Button>();
 	}
 	public void Fresh() {
-		var gameRankView = SingleMono<IndexManager>.Instance.gameRankView;
-		var rankState = SingleMono<GameManager>.Instance.saveData.RankRewardUsedState;
+		var gameRankView = IndexManager.Instance.gameRankView;
+		var rankState = GameManager.Instance.saveData.RankRewardUsedState;
 		// The first unclaimed rank is the target; with every rank claimed, the last one.
 		var index = rankState.FindIndex(q=>q==false);
 		if (index < 0) index = gameRankView.needLevelCounts.Length - 1;
 		var needLevelCounts = gameRankView.needLevelCounts[index];
-		var v = SingleMono<GameManager>.Instance.saveData.levelState.Sum(q=>q==1?1:0);
+		var v = GameManager.Instance.saveData.levelState.Sum(q=>q==1?1:0);
 		// The display is clamped: 12 passed of 10 needed shows "10/10".
 		processValue.text = $"{(v> needLevelCounts? needLevelCounts :v)  }/{needLevelCounts}";
 

@@ -21,12 +21,12 @@ public class SecretCode : MonoBehaviour
 
         if (value.Length==0)
         {
-            SingleMono<ShowInfo>.Instance.Show("请输入兑换码");
+            ShowInfo.Instance.Show("请输入兑换码");
             return;
         }
         if (value.Length != 10)
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
 
@@ -35,33 +35,33 @@ public class SecretCode : MonoBehaviour
 
         if (have==null)
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
         int numV;
         if (!int.TryParse(value.Substring(4), out numV))
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
 
         if (numV>have.range.y||numV<have.range.x)
         {
-            SingleMono<ShowInfo>.Instance.Show("兑换码错误");
+            ShowInfo.Instance.Show("兑换码错误");
             return;
         }
 
-        GameManager.SaveData sa = SingleMono<GameManager>.Instance.saveData;
+        GameManager.SaveData sa = GameManager.Instance.saveData;
 
         if (sa.secretCodeUsed.Contains(inHead))
         {
-            SingleMono<ShowInfo>.Instance.Show("已使用该类型兑换码");
+            ShowInfo.Instance.Show("已使用该类型兑换码");
             return;
         }
 
         sa.secretCodeUsed.Add(inHead);
         sa.MoneyAddWithEffect(have.moneyReward);
         sa.Save();
-        SingleMono<ShowInfo>.Instance.Show($"取得了{have.moneyReward}金币");
+        ShowInfo.Instance.Show($"取得了{have.moneyReward}金币");
     }
 }

@@ -17,10 +17,10 @@ public class TextRandomFromData : MonoBehaviour
 		switch (typeData)
 		{
 			case TypeData.失败:
-			tips = SingleMono<GameConfig>.Instance.失败tipsData;
+			tips = GameConfig.Instance.失败tipsData;
 				break;
 			case TypeData.过关:
-			tips = SingleMono<GameConfig>.Instance.过关tipsData;
+			tips = GameConfig.Instance.过关tipsData;
 				break;
 			default:
 				break;

@@ -12,23 +12,23 @@ public class Voice : MonoBehaviour
 
     private void OnEnable()
     {
-        ani.SetBool("voiceOn", SingleMono<GameManager>.Instance.saveData.VoiceOn);
-        SingleMono<GameManager>.Instance.saveData.VoiceChange += SaveData_VoiceChange;
+        ani.SetBool("voiceOn", GameManager.Instance.saveData.VoiceOn);
+        GameManager.Instance.saveData.VoiceChange += SaveData_VoiceChange;
     }
     private void OnDisable()
     {
-        SingleMono<GameManager>.Instance.saveData.VoiceChange -= SaveData_VoiceChange;
+        GameManager.Instance.saveData.VoiceChange -= SaveData_VoiceChange;
     }
     private void SaveData_VoiceChange()
     {
-        ani.SetBool("voiceOn", SingleMono<GameManager>.Instance.saveData.VoiceOn);
+        ani.SetBool("voiceOn", GameManager.Instance.saveData.VoiceOn);
     }
 
     [ContextMenu("Off")]
     public void Off()
     {
-        SingleMono<GameManager>.Instance.saveData.VoiceOn = false;
-        SingleMono<GameManager>.Instance.saveData.Save();
+        GameManager.Instance.saveData.VoiceOn = false;
+        GameManager.Instance.saveData.Save();
 
         TJGsa.Param _param_event = new TJGsa.Param
         {
@@ -40,8 +40,8 @@ public class Voice : MonoBehaviour
     [ContextMenu("On")]
     public void On()
     {
-        SingleMono<GameManager>.Instance.saveData.VoiceOn = true;
-        SingleMono<GameManager>.Instance.saveData.Save();
+        GameManager.Instance.saveData.VoiceOn = true;
+        GameManager.Instance.saveData.Save();
         TJGsa.Param _param_event = new TJGsa.Param
         {
             id = "main_Music",

@@ -90,7 +90,7 @@ public class GameTests : SceneTest
         Assert.Equal(new Vector2Int(14, 14), view.GetCaptherRange(2));
         Assert.Equal(2, view.GetCaptherMaxPage(1));
         Assert.Equal(1, view.GetCaptherMaxPage(3));
-        var state = SingleMono<GameStateManager>.Instance;
+        var state = GameStateManager.Instance;
         state.CaptherCur = 9;
         Assert.Equal(3, state.CaptherCur);
         state.CaptherCur = 0;
@@ -128,7 +128,7 @@ public class GameTests : SceneTest
     {
         Start();
         OpenLevel(1, 1);
-        var gm = SingleMono<GameManager>.Instance;
+        var gm = GameManager.Instance;
         gm.fixedRandom = true;
         gm.randomSeedPara = 7;
         Run("menu Views/Game RetryLevel");
@@ -177,7 +177,7 @@ public class GameTests : SceneTest
         Run("tap Views/Game/FailWindow/Relive/Ad");
         Assert.False(Go("Views/Game/FailWindow").activeSelf);
         Assert.Equal("第二题", TextOf("Views/Game/Number"));
-        Assert.Equal(Game.poetry, SingleMono<GameConfig>.Instance.题库Data[1].Split(' '));
+        Assert.Equal(Game.poetry, GameConfig.Instance.题库Data[1].Split(' '));
         Answer(right: false);
         Run("tap Views/Game/FailWindow/Retry");
         Assert.Equal("第一题", TextOf("Views/Game/Number"));
@@ -186,7 +186,7 @@ public class GameTests : SceneTest
         Run("tap Views/Game/PassWindow/Next");
         Assert.Equal("第2关", TextOf("Views/Game/Level"));
         Assert.Equal("第一题", TextOf("Views/Game/Number"));
-        Assert.Equal(SingleMono<GameConfig>.Instance.题库Data[10].Split(' '), Game.poetry);
+        Assert.Equal(GameConfig.Instance.题库Data[10].Split(' '), Game.poetry);
         Assert.False(Go("Views/Game/PassWindow").activeSelf);
     }
 
@@ -253,7 +253,7 @@ public class GameTests : SceneTest
     public void Tips_ARandomTipSplitIntoLinesAtEitherComma()
     {
         Start();
-        SingleMono<GameConfig>.Instance.失败tipsData = new[] { "甲,乙，丙" };
+        GameConfig.Instance.失败tipsData = new[] { "甲,乙，丙" };
         OpenLevel(1, 1);
         Answer(right: false);
         Assert.Equal("甲，\r\n乙，\r\n丙", TextOf("Views/Game/FailWindow/Tip"));

@@ -141,16 +141,16 @@ public class MetaTests : SceneTest
         try
         {
             TJCfg.adOpen = false;
-            Assert.False(SingleMono<Ads>.Instance.ShowTry());
-            SingleMono<Ads>.Instance.Show();
+            Assert.False(Ads.Instance.ShowTry());
+            Ads.Instance.Show();
             Run("wait 1");
             Assert.False(Go("Views/AdIcon").activeSelf);
             TJCfg.adOpen = true;
             Run("wait 0.6");
             Assert.True(Go("Views/AdIcon").activeSelf);
             TJCfg.adOpen = false;
-            SingleMono<Ads>.Instance.Show();
-            SingleMono<Ads>.Instance.Close(true);
+            Ads.Instance.Show();
+            Ads.Instance.Close(true);
             TJCfg.adOpen = true;
             Run("wait 1");
             Assert.False(Go("Views/AdIcon").activeSelf);
@@ -166,7 +166,7 @@ public class MetaTests : SceneTest
     public void AdButtons_FollowTheModeAndAdsOn(GameManager.AdsButtonControl mode, bool adOpen, bool shown)
     {
         Start();
-        SingleMono<GameManager>.Instance.adsButtonHideMode = mode;
+        GameManager.Instance.adsButtonHideMode = mode;
         TJCfg.adOpen = adOpen;
         try { OpenLevel(1, 1); }
         finally { TJCfg.adOpen = true; }

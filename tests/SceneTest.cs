@@ -35,7 +35,7 @@ public abstract class SceneTest : IDisposable
         foreach (var c in commands) screen = host.Run(c);
         return screen;
     }
-    protected static GameManager.SaveData Save => SingleMono<GameManager>.Instance.saveData;
+    protected static GameManager.SaveData Save => GameManager.Instance.saveData;
     protected static GameObject Go(string path) => Host.Find(path);
     protected static T Get<T>(string path) => Go(path).GetComponent<T>();
     protected static string TextOf(string path) => Get<Text>(path).text;
