@@ -6,7 +6,7 @@ public class BackItemRemember : MonoBehaviour
 {
     bool nullOpea;
     public string NormalName;
-    public UnityEngine.Events.UnityEvent OnNullOpea;
+    public UnityEvent OnNullOpea;
     public void SetNullOnce()
     {
         nullOpea = true;

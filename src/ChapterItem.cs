@@ -38,14 +38,13 @@ public class ChapterItem : MonoBehaviour
 	/// </summary>
 	public void AnalysisOnClick() {
 		// Reports an analytics event "chapter" carrying this chapter number.
-		var para_ = new TJGsa.Param
+		TJGsa.Event(new TJGsa.Param
 		{
 			id = "chapter",
 			dic = new Dictionary<string, string>()
 			{
 				{"chapter", ChapterIndex.ToString() },
 			}
-		};
-		TJGsa.Event(para_);
+		});
 	}
 }

@@ -35,7 +35,7 @@ public class GameRankItem : MonoBehaviour
 
     public void Claim()
     {
-        MoneyGotEffect.Instance.Show(Reward, new Action(() => 
+        MoneyGotEffect.Instance.Show(Reward, () => 
         {
             GameManager.SaveData sa = GameManager.Instance.saveData;
             sa.RankRewardUsedState[this.transform.GetSiblingIndex()] = true;
@@ -43,13 +43,12 @@ public class GameRankItem : MonoBehaviour
             sa.Save();
             SetState(State.Finished, "P");
 
-            TJGsa.Param _param_event_1 = new TJGsa.Param
+            TJGsa.Event(new TJGsa.Param
             {
                 id = "title",
                 dic = new Dictionary<string, string> { { "claim", this.transform.GetSiblingIndex().ToString() } }
-            };
-            TJGsa.Event(_param_event_1);
-        }));
+            });
+        });
     }
 
 

@@ -18,12 +18,11 @@ public class LevelSelectView : MonoBehaviour
     public void ClickLevel(Text text)
     {
         GameStateManager.Instance.SetLevelCur(int.Parse(text.text));
-        TJGsa.Param _param_event = new TJGsa.Param
+        TJGsa.Event(new TJGsa.Param
         {
             id = "level",
-            dic = new System.Collections.Generic.Dictionary<string, string>{ { "level", text.text } }
-        };
-        TJGsa.Event(_param_event);
+            dic = new Dictionary<string, string>{ { "level", text.text } }
+        });
     }
 
     private void OnEnable()

@@ -6,10 +6,10 @@ public class NextRankProcess : MonoBehaviour
 {
 	public Image headInfo;
 	public Text processValue;
-	UnityEngine.UI.Button b;
+	Button b;
 	private void Awake()
 	{
-		b = GetComponent<UnityEngine.UI.Button>();
+		b = GetComponent<Button>();
 	}
 	public void Fresh() {
 		var gameRankView = IndexManager.Instance.gameRankView;

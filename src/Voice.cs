@@ -30,23 +30,21 @@ public class Voice : MonoBehaviour
         GameManager.Instance.saveData.VoiceOn = false;
         GameManager.Instance.saveData.Save();
 
-        TJGsa.Param _param_event = new TJGsa.Param
+        TJGsa.Event(new TJGsa.Param
         {
             id = "main_Music",
             dic = new Dictionary<string, string> { { "changleTo", "Off" } }
-        };
-        TJGsa.Event(_param_event);
+        });
     }
     [ContextMenu("On")]
     public void On()
     {
         GameManager.Instance.saveData.VoiceOn = true;
         GameManager.Instance.saveData.Save();
-        TJGsa.Param _param_event = new TJGsa.Param
+        TJGsa.Event(new TJGsa.Param
         {
             id = "main_Music",
             dic = new Dictionary<string, string> { { "changleTo", "On" } }
-        };
-        TJGsa.Event(_param_event);
+        });
     }
 }

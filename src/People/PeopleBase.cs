@@ -11,7 +11,7 @@ namespace People
         protected void Awake()
         {
             
-            var sortedFuncList = GetComponents<PeopleBase>().Where(q => q.enabled == true).ToArray(); ;
+            var sortedFuncList = GetComponents<PeopleBase>().Where(q => q.enabled == true).ToArray();
             for (int i = 0; i < sortedFuncList.Length; i++)
             {
                 if (sortedFuncList[i] == this)
