@@ -177,10 +177,10 @@ public class GameView : MonoBehaviour
 		// exactly one blank and no other brackets.
 		Regex regex = new Regex(@"\(.*\)");
 			for (int i = 0; i < poetryShow.Length; i++) {
-				var rplace = enteredText[i].text;
+				var entered = enteredText[i].text;
 				// An empty entry restores the "(  )" placeholder. Otherwise the entered character
 				// shows inside the brackets.
-				poetryShow[i] = poetryShow[i].Replace(regex.Match(poetryShow[i]).ToString(),rplace.Length == 0 ? spaceString : string.Format(spaceStringR, rplace));
+				poetryShow[i] = poetryShow[i].Replace(regex.Match(poetryShow[i]).ToString(),entered.Length == 0 ? spaceString : string.Format(spaceStringR, entered));
 			}
 		poetryText.text = stringArray2Poetry(poetryShow);
 	}

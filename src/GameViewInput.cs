@@ -38,15 +38,15 @@ public class GameViewInput : MonoBehaviour
 
 		List<string> ansMaxChars = new List<string>(gameView.poetryAnswer);
 		string[][] uchars = GameManager.Instance.usuallyCharsS;
-		var marr = uchars[gameView.random.Next(0, uchars.Length)];
-		marr = marr.OrderBy(q => gameView.random.Next(0, 10)).ToArray();
+		var fillers = uchars[gameView.random.Next(0, uchars.Length)];
+		fillers = fillers.OrderBy(q => gameView.random.Next(0, 10)).ToArray();
 
 		var index = 0;
 		// Pads the answers with common characters up to eight choices. This needs at most eight
 		// lines and enough characters in the chosen set.
 		while (ansMaxChars.Count != 8)
 		{
-			ansMaxChars.Add(marr[index]);
+			ansMaxChars.Add(fillers[index]);
 			index++;
 		}
 
@@ -75,9 +75,9 @@ public class GameViewInput : MonoBehaviour
 		// Once every visible slot is filled, slots are checked in line order, and the first
 		// mismatch fails the question.
 		if (GetNotUsedText() == -1) {
-			string[] pans = gameView.poetryAnswer;
-			for (int i = 0; i < pans.Length; i++) {
-				if(pans[i] != enteredText[i].text) {
+			string[] answers = gameView.poetryAnswer;
+			for (int i = 0; i < answers.Length; i++) {
+				if(answers[i] != enteredText[i].text) {
 					gameView.GameFail();
 					return;
 				}

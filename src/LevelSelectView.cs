@@ -101,8 +101,8 @@ public class LevelSelectView : MonoBehaviour
         var nowPage = GetLevelsDataFromCaptherAndPage(GameStateManager.Instance.CaptherCur, pageNumberCur,out beginLevelOffset);
 
 
-        Vector3 s10 = Vector3.one * 1.5f;
-        Vector3 s3 = Vector3.one * 1.1f;
+        Vector3 scaleUnder100 = Vector3.one * 1.5f;
+        Vector3 scaleFrom100 = Vector3.one * 1.1f;
         for (int i = 0; i < nowPage.Count; i++)
         {
             string str=string.Empty ;
@@ -124,11 +124,11 @@ public class LevelSelectView : MonoBehaviour
             text.text = levelNumber.ToString();
             if (levelNumber >= 100)
             {
-                text.transform.localScale = s3;
+                text.transform.localScale = scaleFrom100;
             }
             else
             {
-                text.transform.localScale = s10;
+                text.transform.localScale = scaleUnder100;
             }
             
         }

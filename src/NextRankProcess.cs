@@ -17,13 +17,13 @@ public class NextRankProcess : MonoBehaviour
 		// The first unclaimed rank is the target; with every rank claimed, the last one.
 		var index = rankState.FindIndex(q=>q==false);
 		if (index < 0) index = gameRankView.needLevelCounts.Length - 1;
-		var needLevelCounts = gameRankView.needLevelCounts[index];
+		var needLevelCount = gameRankView.needLevelCounts[index];
 		var v = GameManager.Instance.saveData.levelState.Sum(q=>q==1?1:0);
 		// The display is clamped: 12 passed of 10 needed shows "10/10".
-		processValue.text = $"{(v> needLevelCounts? needLevelCounts :v)  }/{needLevelCounts}";
+		processValue.text = $"{(v> needLevelCount? needLevelCount :v)  }/{needLevelCount}";
 
 		headInfo.sprite = gameRankView.rankSprites[index];
-		if (v>=needLevelCounts) {
+		if (v>=needLevelCount) {
 			b.interactable = true;
 		}
 		else {
