@@ -66,7 +66,7 @@ public class Host
                 Input.mouseButtons[0] = false;
                 break;
             case "wait":
-                frames = Math.Max(1, (int)Math.Round(float.Parse(arg(1)) * 30));
+                frames = Math.Max(1, (int)Math.Round(float.Parse(arg(1)) / FrameTime));
                 break;
             case "menu":
                 Menu(arg(1), arg(2));

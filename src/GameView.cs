@@ -96,7 +96,7 @@ public class GameView : MonoBehaviour
 		levelText.text = string.Format("第{0}关", GameStateManager.Instance.levelCur);
 		poetryNumberRange = GameStateManager.Instance.GetCurLevelPoetryIndex();
 		poetryNumber = poetryNumberRange.x;
-		// Question number within the level, counted from 1. With range (10, 14) and poetryNumber
+		// Question number within the level, counted from 1. With range (10, 19) and poetryNumber
 		// 10 the label reads 第一题.
 		poetryNumberText.text = NumberToChinese(string.Format("第{0}题", poetryNumber - poetryNumberRange.x + 1));
 		

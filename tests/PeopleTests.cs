@@ -37,7 +37,7 @@ public class PeopleTests : IDisposable
 
     static void Wait(float seconds)
     {
-        for (int i = 0; i < Math.Round(seconds * 30); i++) Engine.Frame(1f / 30);
+        for (int i = 0; i < Math.Round(seconds / Host.FrameTime); i++) Engine.Frame(Host.FrameTime);
     }
 
     [Fact]
@@ -202,7 +202,7 @@ public class PeopleTests : IDisposable
         Assert.Equal(1, cams.Count(c => !c.enabled));
         var later = Chain("later", g => Add<PeopleDestroy>(g));
         Assert.True(later);
-        Engine.Frame(1f / 30);
+        Engine.Frame(Host.FrameTime);
         Assert.False(later);
         Assert.False(Chain("now", g => Add<PeopleDestroy>(g, p => p.Immediate = true)));
         var target = new GameObject("Target").transform;
